@@ -1,0 +1,10 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using musique.Modeles;
+
+namespace musique.Composants
+{
+    public partial class Topictextviewer :Topicelementviewer
+    {
+    }
+}
