@@ -119,7 +119,7 @@ public partial class CycleQuintes : ComponentBase
         // out as 1; every sorted view below is anchored on it.
         for (int i = 0; i < 12; i++)
         {
-            if (cycleextra[i].chinfo.chromatique == Notes.Chromatiques.@do)
+            if (cycleextra[i].chinfo.chromatique == Notes.Chromatiques.ut)
             {
                 doindex = i;
                 break;
