@@ -59,6 +59,13 @@ public partial class CycleQuintes : ComponentBase
                 return refmajeure;
             case sortegamme.mineure_naturelle:
                 return NoteAlteree.decalgamme(refmajeure, 5);
+            case sortegamme.mineure_harmonique:
+                // The natural minor with its seventh degree raised a semitone: a flat is lifted,
+                // otherwise a sharp is added.
+                List<NoteAlteree> harmonique = NoteAlteree.decalgamme(refmajeure, 5);
+                NoteAlteree sensible = harmonique[6];
+                harmonique[6] = sensible.nbbemol > 0 ? new NoteAlteree(sensible.notedebase, 0, sensible.nbbemol - 1) : new NoteAlteree(sensible.notedebase, sensible.nbdiese + 1, 0);
+                return harmonique;
         }
         return new List<NoteAlteree>();
     }
