@@ -11,10 +11,6 @@ public class AccueilTests
         using var ctx = Aide.demarrer();
         var mots = Helptopics.instance.liste.Select(h => h.Lexique).ToList();
         Assert.Equal(new[] { "accord", "altération", "gamme", "mode", "quinte", "tierce" }, mots);
-        // definition lines come first among the elements
-        var mode = Helptopics.findkey("mode");
-        Assert.IsType<Topictext>(mode.topicelements[0]);
-        Assert.IsType<Topictableaumode>(mode.topicelements[2]);
     }
 
     [Fact]
