@@ -55,9 +55,9 @@ namespace musique.Composants
                 {
                     if (n < 0)
                     {
-                        // Runs from n up to 0 inclusive, so it adds |n|+1 cells: n = -1 adds two
-                        // cells.
-                        for (int i = n; i <= 0; i++)
+                        // Runs from n up to 0 exclusive, so it adds |n| cells: n = -1 adds one
+                        // cell.
+                        for (int i = n; i < 0; i++)
                         {
                             var cell = row.AddCell();
                             cell.content = "*";

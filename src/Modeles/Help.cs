@@ -9,7 +9,7 @@ namespace musique.Modeles
         List<string> _definition;
         List<List<cellule>> _cellules;
         TableauListe _tableauliste;
-        List<Topicelement> _topicelements;
+        List<Topicelement> _topicelements = new List<Topicelement>();
 
         public List<Topicelement> topicelements
         { 

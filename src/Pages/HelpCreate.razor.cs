@@ -600,8 +600,7 @@ namespace musique.Pages
         {
             if (selectedhelptopic.Definition.Count > 1)
             {
-                string sss = this.selectedhelptopic.Definition[i];
-                this.selectedhelptopic.Definition.Remove(sss);
+                this.selectedhelptopic.Definition.RemoveAt(i);
             }
         }
 
