@@ -1,3 +1,4 @@
+using Bunit;
 using System.Text;
 using System.Text.Json;
 using musique.helpers;
@@ -81,5 +82,17 @@ public class ModelesTests
         Assert.Equal(ligne(mode, 3), ligne(relumode, 3));
         Assert.Same(relumode.rowlist[0].cellsinrow[0], relumode.cellex);
         Assert.Equal(8, relumode.cellex.largeur);
+    }
+}
+
+public class FileUtilTests
+{
+    [Fact]
+    public void saveas_passe_les_octets_en_base64_a_saveasfile()
+    {
+        using var ctx = new BunitContext();
+        var appel = ctx.JSInterop.SetupVoid("saveAsFile", "essai.txt", "Y291Y291");
+        FileUtil.SaveAs(ctx.JSInterop.JSRuntime, "essai.txt", Encoding.ASCII.GetBytes("coucou"));
+        appel.VerifyInvoke("saveAsFile");
     }
 }
