@@ -23,9 +23,9 @@ namespace musique.Modeles
         [JsonIgnore]
         public cellule cellex => rowlist.Count > 0 && rowlist[0].cellsinrow.Count > 0 ? rowlist[0].cellsinrow[0] : null;
 
-        static TabRow ligne(Tableau t, string titre)
+        TabRow ligne(string titre)
         {
-            TabRow r = t.AddTabRow();
+            TabRow r = AddTabRow();
             cellule c = r.AddCell();
             c.content = titre;
             c.istitre = true;
@@ -60,11 +60,11 @@ namespace musique.Modeles
             Gammeexpression ge = new Gammeexpression(Chromatiqueinfo.dansnaturelleut(Chromatiqueinfo.info(tonique.notedebase)), notes);
 
             rowlist.Clear();
-            cellule titre = ligne(this, "tonique " + tonique.name).cellsinrow[0];
+            cellule titre = ligne("tonique " + tonique.name).cellsinrow[0];
             titre.largeur = 8;
-            TabRow degres = ligne(this, "degrés");
-            TabRow intervalles = ligne(this, "demi-tons");
-            TabRow noms = ligne(this, "notes");
+            TabRow degres = ligne("degrés");
+            TabRow intervalles = ligne("demi-tons");
+            TabRow noms = ligne("notes");
             for (int i = 0; i < 7; i++)
             {
                 degres.AddCell().content = ChiffreRomain.name(i + 1);
