@@ -73,6 +73,7 @@ namespace musique.Pages
         {
             b.AddMarkupContent(3, "<h3>HelpCreate</h3>\r\n");
             b.OpenElement(4, "button");
+            b.AddAttribute(5, "type", "button");
             b.AddAttribute(5, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, clicked));
             b.AddContent(6, " enregistrer");
             b.CloseElement();
@@ -101,6 +102,7 @@ namespace musique.Pages
             b.OpenElement(21, "tr");
             b.OpenElement(22, "td");
             b.OpenElement(23, "button");
+            b.AddAttribute(23, "type", "button");
             b.AddAttribute(24, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, newhelp));
             b.AddMarkupContent(25, " nouvelle entrée");
             b.CloseElement();
@@ -302,6 +304,7 @@ namespace musique.Pages
                 b.CloseComponent();
 
                 b.OpenElement(154, "button");
+                b.AddAttribute(154, "type", "button");
                 b.AddAttribute(155, "c");
                 b.AddAttribute(156, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => addtableau()));
                 b.AddContent(157, "Ajouter tableau");
