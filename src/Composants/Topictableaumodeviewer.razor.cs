@@ -26,6 +26,10 @@ namespace musique.Composants
             {
                 tableau = ((Topictableaumode)topicelement).tableaumode;
             }
+            // The viewer is reused when another table is chosen: a cell of the table shown before
+            // is no longer selected.
+            if (tableau != null && !tableau.containscell(selectedcell))
+                selectedcell = null;
         }
         private int selectedcelllargeur
         {

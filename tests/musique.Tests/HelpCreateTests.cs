@@ -102,4 +102,20 @@ public class HelpCreateTests
         page.FindAll("input[type=number]")[0].Change("7");
         Assert.Equal(new[] { 7, 7 }, largeurs());
     }
+
+    [Fact]
+    public void choisir_un_autre_tableau_abandonne_la_cellule_choisie()
+    {
+        using var ctx = Aide.demarrer();
+        var page = nouvelleentree(ctx);
+        bouton(page, "Ajouter tableau").Click();
+        bouton(page, "Ajouter tableau").Click();
+        void element(string numero) => page.FindAll("tr").First(r => r.QuerySelector("td")?.TextContent == numero).Click();
+        element("1");
+        page.FindAll("table.border-2").Last().QuerySelector(".border-info").Click();
+        Assert.Contains(page.FindAll(".dropdown-item"), b => b.TextContent.Trim() == "etendre colonne");
+        element("2");
+        Assert.Empty(page.FindAll("table.border-2 .alert-danger"));
+        Assert.DoesNotContain(page.FindAll(".dropdown-item"), b => b.TextContent.Trim() == "etendre colonne");
+    }
 }
