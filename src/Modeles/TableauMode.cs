@@ -38,19 +38,8 @@ namespace musique.Modeles
         /// </summary>
         public void setexemple(NoteAlteree tonique)
         {
-            List<int> pas;
-            switch (Intervallesgamme)
-            {
-                case Gamme.gammeintervalles.majeur:
-                    pas = Gamme.intervallesmajeurex;
-                    break;
-                case Gamme.gammeintervalles.mineur:
-                    pas = Gamme.intervallesmineurx;
-                    break;
-                default:
-                    pas = Gamme.intervalles(Intervallesgamme);
-                    break;
-            }
+            // Gamme.intervalles gives majeur the ionian steps, but wraps mineur onto the dorian.
+            List<int> pas = Intervallesgamme == Gamme.gammeintervalles.mineur ? Gamme.intervallesmineurx : Gamme.intervalles(Intervallesgamme);
             int depart = (int)tonique.notedebase + tonique.nbdiese - tonique.nbbemol;
             List<Chromatiqueinfo> notes = new List<Chromatiqueinfo>();
             foreach (int demitons in Gamme.cumulintervalles(pas))
