@@ -6,13 +6,13 @@ namespace musique.Modeles
             => "mode " + thismode.ToString();
 
         /// <summary>
-        /// The mode value is read and then reset to zero, so every mode returns the first natural
-        /// note with no accidentals.
+        /// The mode's tonic among the naturals of do majeur: ionien do, dorien ré, and so on; majeur
+        /// gives do and mineur la.
         /// </summary>
         public static NoteAlteree gammeintervallestonalitedansgammededomajeur(this Gamme.gammeintervalles thismode)
         {
             int n = (int)thismode;
-            n = 0;
+            n = thismode == Gamme.gammeintervalles.mineur ? (int)Gamme.gammeintervalles.eolien : n % 7;
             return new NoteAlteree(Chromatiqueinfo.naturellesut()[n].chromatique,0,0);
         }
     }

@@ -60,6 +60,20 @@ public class HelpCreateTests
         Assert.Same(liste, Helptopics.instance.liste);
     }
 
+    [Theory]
+    [InlineData(Gamme.gammeintervalles.dorien, "tonique ré", "ré mi fa sol la si do")]
+    [InlineData(Gamme.gammeintervalles.mineur, "tonique la", "la si do ré mi fa sol")]
+    public void un_tableau_de_mode_part_de_sa_tonique_dans_do_majeur(Gamme.gammeintervalles mode, string titre, string notes)
+    {
+        using var ctx = Aide.demarrer();
+        var page = nouvelleentree(ctx);
+        page.FindAll("input[type=radio]")[(int)mode + 1].Change((int)mode);
+        bouton(page, "Ajouter tableau").Click();
+        var tableau = ((Topictableaumode)Helptopics.findkey("nouveau").topicelements.Single()).tableaumode;
+        Assert.Equal(titre, tableau.cellex.content);
+        Assert.Equal(notes, string.Join(" ", tableau.rowlist[3].cellsinrow.Skip(1).Select(c => c.content)));
+    }
+
     [Fact]
     public void le_menu_des_lignes_garde_toujours_une_ligne()
     {
