@@ -118,7 +118,7 @@ namespace musique.Pages
                 }
                 b.OpenElement(27, "td");
                 b.AddAttribute(28, "class", c);
-                b.AddAttribute(29, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => selectionner(h.Keyword)));
+                b.AddAttribute(29, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => selectionner(h)));
                 b.AddContent(30, h.Keyword);
                 b.CloseElement();
                 b.OpenElement(32, "td");
@@ -361,11 +361,13 @@ namespace musique.Pages
         }
 
         /// <summary>
-        /// This removes the element from the topic while selectedtopicelement still refers to it.
+        /// This removes the element from the topic and drops the selection, so the creation zone
+        /// no longer shows it.
         /// </summary>
         private void supprimercetopicelement()
         {
             this.selectedhelptopic.topicelements.Remove(selectedtopicelement);
+            selectedtopicelement = null;
         }
 
         /// <summary>
@@ -407,14 +409,16 @@ namespace musique.Pages
             MemoryStream ms = new MemoryStream();
             // The error label is used to show progress text while the file is being read.
             error = "lecture en cours"; this.StateHasChanged();
-            // Files larger than 512000 bytes make OpenReadStream throw.
-            await e.File.OpenReadStream(512000).CopyToAsync(ms);
             var options = new JsonSerializerOptions { WriteIndented = true };
             ms.Position = 0;
             Helptopic[] hlist = null;
             bool ok = true;
          
             try {
+                // Files larger than 512000 bytes make OpenReadStream throw, so they are refused
+                // like a corrupt file.
+                using (Stream fichier = e.File.OpenReadStream(512000))
+                    await fichier.CopyToAsync(ms);
                 // The stream is rewound after the copy so that parsing starts at the first byte.
                 ms.Position = 0;
                 hlist = Json.createfromjsonstream<Helptopic[]>(ms);
@@ -506,7 +510,7 @@ namespace musique.Pages
                 {
                     if (n < 0)
                     {
-                        for (int k = n; k <= 0; k++)
+                        for (int k = n; k < 0; k++)
                         {
                             r.AddCell().content = "*";
                         }
@@ -573,15 +577,15 @@ namespace musique.Pages
 
 
         /// <summary>
-        /// Selection is by keyword, and the first topic in the list whose keyword matches wins. If
-        /// no topic matches, the previous selection is kept.
+        /// Selection is by the clicked topic itself, so topics that share a keyword can each be
+        /// chosen. If the topic is no longer in the list, the previous selection is kept.
         /// </summary>
-        private void selectionner(string key)
+        private void selectionner(Helptopic h)
         {
-            selectedtopickeyword=key;
+            selectedtopickeyword=h.Keyword;
             foreach (Helptopic t in Helptopics.instance.liste)
             {
-                if (t.Keyword == this.selectedtopickeyword)
+                if (t == h)
                 {
                     selectedhelptopic = t;
                     return;

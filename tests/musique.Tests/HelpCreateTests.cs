@@ -49,15 +49,27 @@ public class HelpCreateTests
         Assert.Equal("définition", ((Topictext)Helptopics.findkey("nouveau").topicelements.Single()).valeur);
     }
 
-    [Fact]
-    public void un_fichier_corrompu_garde_la_liste()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(600000)] // past the 512000 bytes that the page reads
+    public void un_fichier_corrompu_garde_la_liste(int taille)
     {
         using var ctx = Aide.demarrer();
         var page = ctx.Render<HelpCreate>();
         var liste = Helptopics.instance.liste;
-        page.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("[{\"Keyword\":", "x.json"));
+        page.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("[{\"Keyword\":".PadRight(taille), "x.json"));
         page.WaitForAssertion(() => Assert.Equal("fichier d'aide corrompu", page.Find("label.alert-danger").TextContent));
         Assert.Same(liste, Helptopics.instance.liste);
+    }
+
+    [Fact]
+    public void deux_entrees_du_meme_mot_cle_se_choisissent_chacune()
+    {
+        using var ctx = Aide.demarrer();
+        var page = nouvelleentree(ctx);
+        bouton(page, "nouvelle entrée").Click();
+        page.FindAll("td[class]").Last(t => t.TextContent == "nouveau").Click();
+        Assert.Equal(new[] { "", "alert-danger" }, page.FindAll("td[class]").Where(t => t.TextContent == "nouveau").Select(t => t.ClassName ?? ""));
     }
 
     [Theory]
@@ -131,5 +143,10 @@ public class HelpCreateTests
         element("2");
         Assert.Empty(page.FindAll("table.border-2 .alert-danger"));
         Assert.DoesNotContain(page.FindAll(".dropdown-item"), b => b.TextContent.Trim() == "etendre colonne");
+
+        // the removed element leaves the creation zone
+        page.FindAll(".dropdown-item").First(b => b.TextContent.Trim() == "Supprimer").Click();
+        Assert.Single(Helptopics.findkey("nouveau").topicelements);
+        Assert.DoesNotContain("zone de création", page.Markup);
     }
 }
