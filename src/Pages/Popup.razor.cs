@@ -52,13 +52,14 @@ namespace musique.Pages
                 return _popuplist;
 
             }
-            // Runs on every assignment of the parameter and appends this instance to the owner's
-            // list. The owner therefore finds popups only after they have received their
-            // parameters.
+            // Runs on every assignment of the parameter, at each render of the owner, and appends
+            // this instance to the owner's list once. The owner therefore finds popups only after
+            // they have received their parameters.
             set
             {
                 _popuplist = value;
-                _popuplist.Add( this );
+                if (!_popuplist.Contains( this ))
+                    _popuplist.Add( this );
 
             }
 
