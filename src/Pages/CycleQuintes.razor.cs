@@ -251,9 +251,9 @@ public partial class CycleQuintes : ComponentBase
 
     int ycoord(int n)
     {
-        // SVG y grows downward, so the sector's y is subtracted here to turn the maths orientation
-        // into screen orientation.
-        return centery - levelmax.findsecteur(n).ycoord;
+        // The sector's y is already negated for SVG, whose y grows downward, so it is added as in
+        // the other helpers.
+        return centery + levelmax.findsecteur(n).ycoord;
     }
 
     string rayoncoord(int n)
