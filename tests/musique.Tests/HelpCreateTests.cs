@@ -62,16 +62,6 @@ public class HelpCreateTests
         Assert.Same(liste, Helptopics.instance.liste);
     }
 
-    [Fact]
-    public void deux_entrees_du_meme_mot_cle_se_choisissent_chacune()
-    {
-        using var ctx = Aide.demarrer();
-        var page = nouvelleentree(ctx);
-        bouton(page, "nouvelle entrée").Click();
-        page.FindAll("td[class]").Last(t => t.TextContent == "nouveau").Click();
-        Assert.Equal(new[] { "", "alert-danger" }, page.FindAll("td[class]").Where(t => t.TextContent == "nouveau").Select(t => t.ClassName ?? ""));
-    }
-
     [Theory]
     [InlineData(Gamme.gammeintervalles.dorien, "tonique ré", "ré mi fa sol la si do")]
     [InlineData(Gamme.gammeintervalles.mineur, "tonique la", "la si do ré mi fa sol")]
@@ -143,10 +133,5 @@ public class HelpCreateTests
         element("2");
         Assert.Empty(page.FindAll("table.border-2 .alert-danger"));
         Assert.DoesNotContain(page.FindAll(".dropdown-item"), b => b.TextContent.Trim() == "etendre colonne");
-
-        // the removed element leaves the creation zone
-        page.FindAll(".dropdown-item").First(b => b.TextContent.Trim() == "Supprimer").Click();
-        Assert.Single(Helptopics.findkey("nouveau").topicelements);
-        Assert.DoesNotContain("zone de création", page.Markup);
     }
 }

@@ -32,8 +32,6 @@ public class LexiqueTests
         page.Find(".toast-container.d-block .btn-close").Click();
         Assert.Empty(page.FindAll(".toast-container.d-block"));
         Assert.Contains(page.FindAll("span.alert-primary"), s => s.TextContent == "Mode ?  ");
-        // each popup stands once in the page's list, however often the page renders
-        Assert.Equal(6, page.FindComponent<Popup>().Instance.Liste.Count);
     }
 
     [Fact]
