@@ -1,6 +1,6 @@
 namespace musique.Modeles
 {
-    public static class Extensions
+    public static partial class Extensions
     {
         public static string enumtext(this Gamme.gammeintervalles gi)
         {

@@ -1,6 +1,6 @@
 namespace musique.Modeles
 {
-    public static class extensions
+    public static partial class Extensions
     {
         public static string gammeintervallesname(this Gamme.gammeintervalles thismode)
             => "mode " + thismode.ToString();
