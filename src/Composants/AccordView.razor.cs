@@ -7,6 +7,7 @@
  * empty.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using System;
 using System.Collections.Generic;
 using musique.Modeles;
@@ -15,9 +16,9 @@ namespace musique.Composants
 {
     public class AccordView : ComponentBase
     {
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public List<NoteAlteree>? currentgamme { get; set; }
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public gammemode.sortegamme naturegamme { get; set; }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace musique.Composants
              note, tierce,quinte, septieme  ,accordunisson ,accordtierce, accordquinte,accordseptieme, accorddegre, accordromain
         }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             
             // This checks only for at least one note, but the column loop reads indexes 0 to 6, so
@@ -47,7 +48,7 @@ namespace musique.Composants
                 builder.OpenElement( 6, "table" );
                 builder.AddAttribute( 7, "class", "table-bordered border-2 " );
                 builder.AddMarkupContent( 8, "<caption class=\"alert-primary\">Harmonisation de la gamme</caption>" );
-                var lstlignes=new System.Collections.Generic.List<typeligne>();
+                var lstlignes=new List<typeligne>();
                 foreach (var v in Enum.GetValues(typeof(typeligne )))
                 {
                    // Inserting at index 0 reverses the enum. The rows then run from top to bottom:

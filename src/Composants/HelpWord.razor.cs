@@ -4,6 +4,7 @@
  * Propagation. The owner must later call statehaschanged to restore the clickable form.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using musique.Modeles;
 
@@ -19,26 +20,26 @@ namespace musique.Composants
         /// <summary>
         /// text d'affichage
         /// </summary>
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public string Text { get; set; }
         /// <summary>
         /// pour repérer le terme dans la liste
         /// </summary>
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public string Key { get; set; }
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public Helptopic helptopic { get; set; }
         /// <summary>
         /// routine de retour de clic
         /// </summary>
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public EventCallback<HelpWord> Propagation { get; set; }
 
         /// <summary>
         /// The two branches use different sequence numbers, so Blazor treats the plain span and the
         /// clickable span as distinct elements when it switches between them.
         /// </summary>
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             if (encours)
             {

@@ -5,6 +5,7 @@
  * helptopic is set, only a waiting message is shown.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using System.Threading.Tasks;
 using musique.Modeles;
@@ -13,16 +14,16 @@ namespace musique.Composants
 {                                         
     public class Helpview : ComponentBase
     {
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public Helptopic? helptopic { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public bool avecindicateur { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public EventCallback<Topicelement> onselecttopicelement { get; set; }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             if (helptopic != null)
             {

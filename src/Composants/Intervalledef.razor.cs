@@ -4,22 +4,23 @@
  * and the value as its name. Rows follow the dictionary's enumeration order.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using System.Collections.Generic;
 
 namespace musique.Composants;
 
 public class Intervalledef : ComponentBase
 {
-    [Microsoft.AspNetCore.Components.Parameter]
+    [Parameter]
     public Dictionary<string, string> dict { get; set; }
-    [Microsoft.AspNetCore.Components.Parameter]
+    [Parameter]
     public int degres { get; set; }
-    [Microsoft.AspNetCore.Components.Parameter]
+    [Parameter]
     public bool accord { get; set; }
-    [Microsoft.AspNetCore.Components.Parameter]
+    [Parameter]
     public string Info { get; set; }
 
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenElement( 0, "table" );
         builder.OpenElement( 1, "thead" );

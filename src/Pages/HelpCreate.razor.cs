@@ -14,14 +14,13 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
-using static System.Net.Mime.MediaTypeNames;
 
 namespace musique.Pages
 {
-    [Microsoft.AspNetCore.Components.Route("/helpcreate")]
-    public class HelpCreate : Microsoft.AspNetCore.Components.ComponentBase
+    [Route("/helpcreate")]
+    public class HelpCreate : ComponentBase
     {
-        [Microsoft.AspNetCore.Components.Inject]
+        [Inject]
         private IJSRuntime JS { get; set; }
 
         private string error = "";
@@ -654,7 +653,7 @@ namespace musique.Pages
             try { 
             await downloadObject(Helptopics.instance.HelptopicList,"jsonmusiquehelp.json");
             }
-            catch (Microsoft.JSInterop.JSException e)
+            catch (JSException e)
             {
                 this.message += e.Message;
             }
@@ -679,7 +678,7 @@ namespace musique.Pages
              
             var bytearray = new UTF8Encoding(true).GetBytes(jsonString);
 
-            var dotnetStream = new System.IO.MemoryStream(bytearray);
+            var dotnetStream = new MemoryStream(bytearray);
             dotnetStream.Position = 0;
             // leaveOpen false means that disposing the reference also disposes the memory stream.
             using (var streamRef = new DotNetStreamReference(stream:dotnetStream,leaveOpen:false))

@@ -5,6 +5,7 @@
  * an empty list instead.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Collections.Generic;
@@ -17,16 +18,16 @@ using System.Linq;
 
 namespace musique.Pages
 {
-    [Microsoft.AspNetCore.Components.Route( "/" )]
+    [Route( "/" )]
     public class Index : ComponentBase
     {
-        [Microsoft.AspNetCore.Components.Inject]
+        [Inject]
         private IJSRuntime JS { get; set; }
-        [Microsoft.AspNetCore.Components.Inject]
+        [Inject]
         private HttpClient http { get; set; }
         private Helptopic[]? topiclst;
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<PageTitle>( 0 );
             builder.AddAttribute( 1, "ChildContent", (RenderFragment)(titre => titre.AddContent( 2, "Index" )) );

@@ -6,21 +6,21 @@
  * into the originating word through Source, so the word becomes clickable again.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using musique.Composants;
 using musique.Modeles;
-using static System.Net.WebRequestMethods;
 
 namespace musique.Pages
 {
-    [Microsoft.AspNetCore.Components.Route( "/lexique" )]
+    [Route( "/lexique" )]
     public class Lexique : ComponentBase
     {
         List<Helptopic> htlist=new List<Helptopic>();
         List<Popup> popuplst = new List<Popup>();
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.AddMarkupContent( 0, "<h3>Lexique</h3>\r\n" );
             builder.OpenElement( 1, "table" );
@@ -67,7 +67,7 @@ namespace musique.Pages
                     // Source keeps the clicked word so popupclosehandler can reset that same
                     // HelpWord when the popup closes.
                     p.Source = hlp;
-                    p.ChildContent = delegate (Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+                    p.ChildContent = delegate (RenderTreeBuilder builder)
                     {
                                 builder.OpenComponent<Helpview>(15);
                                 builder.AddAttribute(16, "helptopic", hlp.helptopic);

@@ -7,6 +7,7 @@
  * BodyText.
  */
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using System.Collections.Generic;
 using System.Linq.Expressions;
@@ -16,15 +17,15 @@ namespace musique.Pages
 {
     public class Popup : ComponentBase
     {
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public bool IsVisible { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public RenderFragment ChildContent { get; set; }
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public EventCallback<bool> IsVisibleChanged { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public EventCallback<Popup> CloseHandler { get; set; }//routine de fermeture
 
         /// <summary>
@@ -32,18 +33,18 @@ namespace musique.Pages
         /// here are visible to the owner.
         /// </summary>
         List<Popup>? _popuplist;
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public string? HeaderText { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public string? BodyText { get; set; }
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public Dictionary<string, string>? Infos { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public object? Source { get; set; }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public List<Popup>? Liste
         {
             get
@@ -65,10 +66,10 @@ namespace musique.Pages
 
         }
 
-        [Microsoft.AspNetCore.Components.Parameter]
+        [Parameter]
         public string finder { get; set; }
 
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // d-none hides the panel through CSS only, so the header, button and content stay in
             // the DOM while hidden.
