@@ -187,7 +187,7 @@ namespace musique.Composants
         private void preparation()
         {
             // mynoteingamme must be set before this runs, since OnInitializedAsync also calls it.
-            alterations = Modeles.Notes.alterations(mynoteingamme.note.GetChromatique);
+            alterations = Notes.alterations(mynoteingamme.note.GetChromatique);
             svgwidth = marge;
             foreach (Notes.alteration a in alterations)
             {

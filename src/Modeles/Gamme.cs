@@ -150,7 +150,7 @@ namespace musique.Modeles
                 if (isfirst)
                 {
                     lstingamme.Add(new Noteingamme(notes, new Ingamme(0, true, thisdegre)));
-                    thisinterval = (int)lstext[0];
+                    thisinterval = lstext[0];
                 }
                 else
                 {
@@ -247,7 +247,7 @@ namespace musique.Modeles
         {
             int dx = 0;
             --n;
-            Noteingamme r = (Noteingamme)null;
+            Noteingamme r = null;
             foreach (Noteingamme ng in _notesingamme)
             {
                 if(ng.estundegre)

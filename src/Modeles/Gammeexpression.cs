@@ -46,13 +46,11 @@ namespace musique.Modeles
                     j -= 12;
                 if (j < -6)
                     j += 12;
-                string s = Notes.GetNoteName(baseexpression[i].chromatique);
                 if(j < 0)
                 {
                     int nr = 0;
                     while(j < 0)
                     {
-                        s = s + "b";
                         nr++;
                         bemolcount++;
                         j++;
@@ -65,7 +63,6 @@ namespace musique.Modeles
                     int nr = 0;
                     while(j > 0)
                     {
-                        s = s + "#";
                         nr++;
                         _diesecount++;
                         j--;

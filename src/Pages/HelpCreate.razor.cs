@@ -408,7 +408,6 @@ namespace musique.Pages
             MemoryStream ms = new MemoryStream();
             // The error label is used to show progress text while the file is being read.
             error = "lecture en cours"; this.StateHasChanged();
-            var options = new JsonSerializerOptions { WriteIndented = true };
             ms.Position = 0;
             Helptopic[] hlist = null;
             bool ok = true;
@@ -467,8 +466,8 @@ namespace musique.Pages
                 Topictableaumode tt = new Topictableaumode();
                 TableauMode t= new TableauMode(this.gammemode);
                 tt.tableaumode = t;
-                var ff= ((Gamme.gammeintervalles)gammemode).gammeintervallestonalitedansgammededomajeur();
-                t.setexemple(ff);
+                var tonique= ((Gamme.gammeintervalles)gammemode).gammeintervallestonalitedansgammededomajeur();
+                t.setexemple(tonique);
                  
                 selectedhelptopic.topicelements.Add(tt);
             }
@@ -647,8 +646,6 @@ namespace musique.Pages
         /// </summary>
         private async void clicked()
         {
-            Byte[] bytes = System.Text.Encoding.ASCII.GetBytes("coucou");
-
             message = "";
             try { 
             await downloadObject(Helptopics.instance.HelptopicList,"jsonmusiquehelp.json");
@@ -701,9 +698,9 @@ namespace musique.Pages
             Helptopic h= new Helptopic();
             Helptopics.instance.liste.Add(h);
             h.Keyword="nouveau";
-            List<string> lll= new List<string>();
-            lll.Add("définition");
-            h.addefinition(lll);
+            List<string> definition= new List<string>();
+            definition.Add("définition");
+            h.addefinition(definition);
         }
 
 
