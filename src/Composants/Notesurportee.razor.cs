@@ -29,7 +29,7 @@ namespace musique.Composants
         private int marge = 10;
 
         private const string couleurportee = "stroke:rgb(0,0,255)";
-        private const string couleuporteesup = "stroke:rgb(255,0,0)";
+        private const string couleurporteesup = "stroke:rgb(255,0,0)";
         private const string couleurporteeinf = "stroke:rgb(0,255,0)";
         private int demiligneportee;
         private int positiondelacle;
@@ -98,7 +98,7 @@ namespace musique.Composants
                     string style;
                     if (ligne < positiondelacle - porteesup)
                     {
-                        style = couleuporteesup + ";stroke-width:2";
+                        style = couleurporteesup + ";stroke-width:2";
                     }
                     else if (ligne > positiondelacle - porteeinf)
                     {

@@ -11,7 +11,6 @@ namespace musique.Composants
         /// clickable.
         /// </summary>
         string blanc = "\u00A0";
-        [Parameter] public bool modecreationzz { get; set; }
         /// <summary>
         /// Only an exact Topictableau or Topictableaumode type is matched; for any other type,
         /// tableau keeps its previous value.

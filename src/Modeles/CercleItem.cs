@@ -15,11 +15,11 @@ namespace musique.Modeles
             return 0;
         }
 
-        Gammeexpression _gammelamoinsalterre = null;
-        public Gammeexpression gammelamoinsalteree => _gammelamoinsalterre;
+        Gammeexpression _gammelamoinsalteree = null;
+        public Gammeexpression gammelamoinsalteree => _gammelamoinsalteree;
 
-        Gammeexpression _gammelaplusalterre = null;
-        public Gammeexpression gammelaplusalteree => _gammelaplusalterre;
+        Gammeexpression _gammelaplusalteree = null;
+        public Gammeexpression gammelaplusalteree => _gammelaplusalteree;
 
         List<Gammeexpression> _gammeexpressionlst = new List<Gammeexpression>();
         /// <summary>
@@ -75,30 +75,30 @@ namespace musique.Modeles
             }
             foreach (var gamexp in _gammeexpressionlst)
             {
-                if (_gammelamoinsalterre == null) _gammelamoinsalterre = gamexp;
+                if (_gammelamoinsalteree == null) _gammelamoinsalteree = gamexp;
                 else
                 {
-                    if (gamexp.alterationscount < _gammelamoinsalterre.alterationscount) _gammelamoinsalterre = gamexp;
+                    if (gamexp.alterationscount < _gammelamoinsalteree.alterationscount) _gammelamoinsalteree = gamexp;
                 }
             }
             foreach (var gamexp in _gammeexpressionlst)
             {
-                if (_gammelaplusalterre == null) _gammelaplusalterre = gamexp;
+                if (_gammelaplusalteree == null) _gammelaplusalteree = gamexp;
                 else
                 {
-                    if (gamexp.alterationscount > _gammelaplusalterre.alterationscount) _gammelaplusalterre = gamexp;
+                    if (gamexp.alterationscount > _gammelaplusalteree.alterationscount) _gammelaplusalteree = gamexp;
                 }
             }
 
             // With two spellings of equal accidental count, both selectors would name the same
             // one; this makes the most-altered pick the other one.
-            if (_gammelaplusalterre == _gammelamoinsalterre && _gammeexpressionlst.Count == 2)
+            if (_gammelaplusalteree == _gammelamoinsalteree && _gammeexpressionlst.Count == 2)
             {
                 foreach (var gamexp in _gammeexpressionlst)
                 {
-                    if (gamexp != _gammelamoinsalterre)
+                    if (gamexp != _gammelamoinsalteree)
                     {
-                        _gammelaplusalterre = gamexp;
+                        _gammelaplusalteree = gamexp;
                     }
                 }
             }

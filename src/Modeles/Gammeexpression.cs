@@ -10,7 +10,7 @@ namespace musique.Modeles
         public List<Chromatiqueinfo> notesaexprimer { get; set; }
         int _alterationscount = 0;
         int _diesecount = 0;
-        int bemolcount = 0;
+        int _bemolcount = 0;
         public int alterationscount{get {return _alterationscount;}}
         public string alterationinfo
         {
@@ -19,11 +19,11 @@ namespace musique.Modeles
                 string s = "";
                 if (_diesecount != 0)
                     s = _diesecount.ToString() + "#";
-                if (bemolcount != 0)
+                if (_bemolcount != 0)
                 {
                     if (s != "")
                         s += ",";
-                    s += bemolcount.ToString() + "b";
+                    s += _bemolcount.ToString() + "b";
                 }
                 return s;
             }
@@ -52,7 +52,7 @@ namespace musique.Modeles
                     while(j < 0)
                     {
                         nr++;
-                        bemolcount++;
+                        _bemolcount++;
                         j++;
                         _alterationscount++;
                     }

@@ -2,7 +2,7 @@ namespace musique.Modeles
 {
     public class Ingamme
     {
-        int _intervalle = 0;
+        int _index = 0;
         int _degre;
         bool _isadegree = false;
         int _nextingamme = 0;
@@ -30,14 +30,14 @@ namespace musique.Modeles
                     return "";
             }
         }
-        public Ingamme(int intervalle,bool isok,int chiffreromain)
+        public Ingamme(int index,bool isadegree,int chiffreromain)
         {
-            this._intervalle = intervalle;
-            this._isadegree = isok;
+            this._index = index;
+            this._isadegree = isadegree;
             this._intchiffreromain = chiffreromain;
             this._nextingamme = 0;
         }
-        public int Index { get { return _intervalle; } }
+        public int Index { get { return _index; } }
         public bool isadegree 
         { 
             get 
