@@ -106,27 +106,27 @@ namespace musique.Modeles
         public static List<Noteingamme> getgamme(Notes.Chromatiques tonalite,Notes.typegamme t,int nboctaves)
         {
             List<Notes> notessup = new List<Notes>();
-            List<Notes> accords = new List<Notes>();
-            bool isok = true;
+            List<Notes> chromatiquedelatonique = new List<Notes>();
+            bool avantlatonique = true;
             // Rotates the chromatic list so that it starts on the tonic; notes that come before
             // the tonic are moved to the end.
             foreach(Notes notes in Notes.listedenotes())
             {
                 if (notes.GetChromatique == tonalite) {
-                    isok = false;
-                    accords.Add(notes);
+                    avantlatonique = false;
+                    chromatiquedelatonique.Add(notes);
                  }
                 else
                 {
-                    if(isok)
+                    if(avantlatonique)
                         notessup.Add(notes);
                     else
-                        accords.Add(notes);
+                        chromatiquedelatonique.Add(notes);
                 }
             }
             foreach(Notes notes in notessup)
             {
-                accords.Add(notes);
+                chromatiquedelatonique.Add(notes);
             }
             List<Noteingamme> lstingamme = new List<Noteingamme>();
             bool isfirst = true;
@@ -145,7 +145,7 @@ namespace musique.Modeles
             int thisinterval = 0;
             int j = 0;
             int thisdegre = 1;
-            foreach (Notes notes in accords)
+            foreach (Notes notes in chromatiquedelatonique)
             {
                 if (isfirst)
                 {
