@@ -50,7 +50,7 @@ namespace musique.Composants
             }
             builder.OpenElement( 2, "span" );
             builder.AddAttribute( 3, "class", "alert-primary" );
-            builder.AddAttribute( 4, "onclick", EventCallback.Factory.Create<MouseEventArgs>( this, RedirectPage ) );
+            builder.AddAttribute( 4, "onclick", EventCallback.Factory.Create<MouseEventArgs>( this, propager ) );
             builder.AddContent( 5, Text );
             builder.AddContent( 6, " ?  " );
             builder.CloseElement();
@@ -69,7 +69,7 @@ namespace musique.Composants
         /// The click callback was created with this component as the receiver, so Blazor re-renders
         /// it after this method and the plain span replaces the link.
         /// </summary>
-        private void RedirectPage()
+        private void propager()
         {
             this.encours = true;
             Propagation.InvokeAsync( this );
